@@ -248,9 +248,9 @@ public class ControlGlobal : MonoBehaviour
 				break;
 			case 3:DataPoint[2].BackgroundColor = Color.green;
 				break;
-			case 4:DataPoint[4].BackgroundColor = Color.green;
+			case 4:DataPoint[3].BackgroundColor = Color.green;
 				break;
-			case 5:DataPoint[3].BackgroundColor = Color.green;
+			case 5:DataPoint[4].BackgroundColor = Color.green;
 				SalidaPortal.gameObject.active = true;
 				break;
 		}
