@@ -16,9 +16,12 @@ public static class Layouts {
 		Assets();
 	}
 
+	/// <summary>An object placed at its parent's pose.</summary>
 	public static GameObject Obj (string name, Transform parent = null, string tag = "Untagged") {
 		GameObject g = new GameObject(name) { tag = tag };
 		g.transform.parent = parent;
+		g.transform.localPosition = Vector3.zero;
+		g.transform.localRotation = Quaternion.identity;
 		return g;
 	}
 
