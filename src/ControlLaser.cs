@@ -65,7 +65,7 @@ public class ControlLaser : MonoBehaviour {
 		TimeIn=0;
 		TimeOff=2;
 
-		for (int i = 0; i <= 19; i++) 
+		for (int i = 0; i < Count; i++) 
 		{
 			Lasers[i].gameObject.active=false;
 		}
@@ -75,7 +75,7 @@ public class ControlLaser : MonoBehaviour {
 
 	void Prender()
 	{
-		for (int i = 0; i <= 19 ; i++) 
+		for (int i = 0; i < Count ; i++) 
 		{
 			Lasers[i].gameObject.active=true;
 		}

@@ -180,7 +180,7 @@ public class ControlLvl : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("Actividad_12")==0)
 		{
-		PlayerPrefs.SetInt("Actividad_12",1); 
+		PlayerPrefs.SetInt("Actividad_12",0); 
 
 		//Online
 		PlayerPrefs.SetInt("PortalAzul_12",15); //15
@@ -213,7 +213,7 @@ public class ControlLvl : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("Actividad_15")==0)
 		{
-		PlayerPrefs.SetInt("Actividad_15",1); 
+		PlayerPrefs.SetInt("Actividad_15",0); 
 
 		//Online
 		PlayerPrefs.SetInt("PortalAzul_15",15); //15
@@ -224,7 +224,7 @@ public class ControlLvl : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("Actividad_16")==0)
 		{
-		PlayerPrefs.SetInt("Actividad_16",1);
+		PlayerPrefs.SetInt("Actividad_16",0);
 
 		//Online
 		PlayerPrefs.SetInt("PortalAzul_16",15);
@@ -235,7 +235,7 @@ public class ControlLvl : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("Actividad_17")==0)
 		{
-		PlayerPrefs.SetInt("Actividad_17",1);
+		PlayerPrefs.SetInt("Actividad_17",0);
 
 		//Online
 		PlayerPrefs.SetInt("PortalAzul_17",8);
@@ -246,7 +246,7 @@ public class ControlLvl : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("Actividad_18")==0)
 		{
-		PlayerPrefs.SetInt("Actividad_18",1);
+		PlayerPrefs.SetInt("Actividad_18",0);
 
 		//Online
 		PlayerPrefs.SetInt("PortalAzul_18",15);
@@ -257,7 +257,7 @@ public class ControlLvl : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("Actividad_19")==0)
 		{
-		PlayerPrefs.SetInt("Actividad_19",1);
+		PlayerPrefs.SetInt("Actividad_19",0);
 
 		//Online
 		PlayerPrefs.SetInt("PortalAzul_19",15);
@@ -268,7 +268,7 @@ public class ControlLvl : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("Actividad_20")==0)
 		{
-		PlayerPrefs.SetInt("Actividad_20",1);
+		PlayerPrefs.SetInt("Actividad_20",0);
 
 		//Online
 		PlayerPrefs.SetInt("PortalAzul_20",15);
@@ -387,6 +387,7 @@ public class ControlLvl : MonoBehaviour {
 	}
 	public void MoverDe()
 	{
+		TableLVL=1;
 		TableLvl_1.gameObject.active=true;
 		TableLvl_2.gameObject.active=false;
 		
@@ -395,6 +396,7 @@ public class ControlLvl : MonoBehaviour {
 	}
 	public void MoverIz()
 	{
+		TableLVL=2;
 		TableLvl_1.gameObject.active=false;
 		TableLvl_2.gameObject.active=true;
 		

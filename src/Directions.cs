@@ -49,7 +49,7 @@ public class Directions : MonoBehaviour {
 
 				if(Portal==PortalData.ColorTeleport && GetPortortalObj.Length>1)
 				{
-				if(Finder==0)
+				if(PortalData.MiPadre!=this.gameObject || PortalData.TipoTeleport!=LastCol)
 				{
 				MyPos=i;
 				}
@@ -87,6 +87,7 @@ public class Directions : MonoBehaviour {
 			float Round3 = Mathf.Round(v3Local.z);
 
 			Vector3 MyColision = new Vector3(Round1,Round2,Round3);
+			LastCol=0;
 
 			if(MyColision==Vector3.right)
 			{
@@ -105,7 +106,7 @@ public class Directions : MonoBehaviour {
 				LastCol=4;
 			}
 
-			if(LadosFull[LastCol]==0 && DataGlobal.CreatePortal<=0)
+			if(LastCol!=0 && LadosFull[LastCol]==0 && DataGlobal.CreatePortal<=0)
 			{
 				LadosFull[LastCol]=1;
 
@@ -126,7 +127,7 @@ public class Directions : MonoBehaviour {
 					MyPorta.gameObject.transform.parent=this.gameObject.transform;
 
 					PortalesObj=GameObject.FindGameObjectsWithTag("PortalObj");
-					Teleport DataPortal = PortalesObj[PortalesObj.Length-1].GetComponent<Teleport>();
+					Teleport DataPortal = MyPorta.GetComponentInChildren<Teleport>();
 					DataPortal.TipoTeleport=LastCol;
 					DataPortal.MiPadre=this.gameObject;
 
@@ -151,7 +152,7 @@ public class Directions : MonoBehaviour {
 					MyPorta2.gameObject.transform.parent=this.gameObject.transform;
 
 					PortalesObj=GameObject.FindGameObjectsWithTag("PortalObj");
-					Teleport DataPortal2 = PortalesObj[PortalesObj.Length-1].GetComponent<Teleport>();
+					Teleport DataPortal2 = MyPorta2.GetComponentInChildren<Teleport>();
 					DataPortal2.TipoTeleport=LastCol;
 					DataPortal2.MiPadre=this.gameObject;
 
@@ -176,7 +177,7 @@ public class Directions : MonoBehaviour {
 					MyPorta3.gameObject.transform.parent=this.gameObject.transform;
 
 					PortalesObj=GameObject.FindGameObjectsWithTag("PortalObj");
-					Teleport DataPortal3 = PortalesObj[PortalesObj.Length-1].GetComponent<Teleport>();
+					Teleport DataPortal3 = MyPorta3.GetComponentInChildren<Teleport>();
 					DataPortal3.TipoTeleport=LastCol;
 					DataPortal3.MiPadre=this.gameObject;
 
@@ -201,7 +202,7 @@ public class Directions : MonoBehaviour {
 					MyPorta4.gameObject.transform.parent=this.gameObject.transform;
 
 					PortalesObj=GameObject.FindGameObjectsWithTag("PortalObj");
-					Teleport DataPortal4 = PortalesObj[PortalesObj.Length-1].GetComponent<Teleport>();
+					Teleport DataPortal4 = MyPorta4.GetComponentInChildren<Teleport>();
 					DataPortal4.TipoTeleport=LastCol;
 					DataPortal4.MiPadre=this.gameObject;
 

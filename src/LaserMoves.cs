@@ -61,7 +61,7 @@ public class LaserMoves : MonoBehaviour {
 		TimeIn=0;
 		TimeOff=2;
 		
-		for (int i = 0; i <= 19; i++) 
+		for (int i = 0; i < Count; i++) 
 		{
 			Lasers[i].gameObject.active=false;
 		}
@@ -69,7 +69,7 @@ public class LaserMoves : MonoBehaviour {
 	
 	void Prender()
 	{
-		for (int i = 0; i <= 19 ; i++) 
+		for (int i = 0; i < Count ; i++) 
 		{
 			Lasers[i].gameObject.active=true;
 		}

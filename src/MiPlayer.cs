@@ -83,6 +83,7 @@ public class MiPlayer : MonoBehaviour {
 						if(WeaponType!=0){
 							Weapons[0].gameObject.active = true;
 							Weapons[1].gameObject.active = false;
+							BalaSalida = GameObject.Find("SalidaBala_0");
 						}
 						WeaponType = 0;
 						TipoShoot = 0;
@@ -94,6 +95,7 @@ public class MiPlayer : MonoBehaviour {
 						if(WeaponType!=0){
 							Weapons[0].gameObject.active = true;
 							Weapons[1].gameObject.active = false;
+							BalaSalida = GameObject.Find("SalidaBala_0");
 						}
 						WeaponType = 0;
 						TipoShoot = 1;
@@ -116,7 +118,7 @@ public class MiPlayer : MonoBehaviour {
 					break;
 				
 					case 4:
-					if(CanJump<=0f && JumpingOp)
+					if(CanJump<=0f && JumpingOp && !FinalPartida)
 						{
 							animator.SetFloat("Jumping",0.99f);
 							rigidbody.velocity += new Vector3(0, 6f, 0) + 3*transform.forward;
@@ -130,7 +132,7 @@ public class MiPlayer : MonoBehaviour {
 					break;
 				
 					case 5:
-					if(CoolDownArma[0]<=0)
+					if(CoolDownArma[0]<=0 && !FinalPartida)
 						ShootWeapon(TipoShoot);
 					break;
 					
@@ -301,13 +303,14 @@ public class MiPlayer : MonoBehaviour {
 		{
 			if(buttonName == "Jump")
 			{
-				// Only the cooldown gates this button. JumpingOp and death are not checked here.
-				if(CanJump<=0f)
+				// The cooldown, death and the exit gate this button. JumpingOp is not checked here.
+				if(CanJump<=0f && !TasMuerto &&!FinalPartida)
 				{
 					animator.SetFloat("Jumping",0.99f);
 					rigidbody.velocity+= new Vector3(0, 6f, 0) + 3*transform.forward;
 					CanJump = 1.3f;
 					Jumping = true;
+					animator.SetBool("TocoPiso",false);
 				}
 			}
 		}
@@ -487,7 +490,7 @@ public class MiPlayer : MonoBehaviour {
 			GlowArma[1].gameObject.active = true;
 			}
 			
-			if(Input.GetButtonDown("R"))
+			if(Input.GetButtonDown("R") && !TasMuerto &&!FinalPartida)
 			{
 				if(WeaponType!=1)
 				{

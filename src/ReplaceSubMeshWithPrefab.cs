@@ -26,10 +26,10 @@ public class ReplaceSubMeshWithPrefab : MonoBehaviour {
 				
 				newChild.transform.position = child.transform.position;
 				newChild.transform.rotation = child.transform.rotation;
-				newChild.transform.localScale = child.transform.localScale;
 				
 				// Setting the parent keeps the world pose just copied from the old child.
 				newChild.transform.parent = transform;
+				newChild.transform.localScale = child.transform.localScale;
 				
 				Destroy(child.gameObject);
 			}

@@ -43,7 +43,7 @@ public class MenuTests {
 		Fresh("SelectLvl");
 		Step();
 		Assert.Equal(1, PlayerPrefs.GetInt("Inicio"));
-		Assert.Equal(new[] { 1, 0, 0, 1, 1 }, new[] { 1, 2, 11, 12, 20 }.Select(i => PlayerPrefs.GetInt("Actividad_" + i)));
+		Assert.Equal(new[] { 1, 0, 0, 0, 0 }, new[] { 1, 2, 11, 12, 20 }.Select(i => PlayerPrefs.GetInt("Actividad_" + i)));
 		Assert.Equal(15, PlayerPrefs.GetInt("PortalAzul_8"));
 		Assert.Equal(12, PlayerPrefs.GetInt("PortalRojo_8"));
 		Assert.Equal(210f, PlayerPrefs.GetFloat("Time_8"));

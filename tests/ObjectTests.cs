@@ -46,9 +46,9 @@ public class ObjectTests {
 		Assert.Equal(new Vector3(3, 0, 0), platform.transform.position);
 	}
 
-	/// <summary>20 beams and a Cube collider under a group; false where any is off.</summary>
+	/// <summary>Six beams and a Cube collider under a group; false where any is off.</summary>
 	static System.Func<bool> Beams (GameObject group, string second = "TheLaser") {
-		GameObject[] parts = Enumerable.Range(0, 20).Select(i => Obj(i % 2 == 0 ? "TheLaser" : second, group.transform)).Append(Obj("Cube", group.transform)).ToArray();
+		GameObject[] parts = Enumerable.Range(0, 6).Select(i => Obj(i % 2 == 0 ? "TheLaser" : second, group.transform)).Append(Obj("Cube", group.transform)).ToArray();
 		return () => parts.All(p => p.active);
 	}
 

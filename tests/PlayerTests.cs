@@ -101,6 +101,11 @@ public class PlayerTests {
 			Rigidbody fired = Find("Balas4(Clone)").GetComponent<Rigidbody>();
 			Assert.Equal(new Vector3(2500f / 60, 0, 50f / 60), fired.velocity);
 		}
+		Find("SalidaBala_1").transform.localPosition = Vector3.zero;
+		Step(15);
+		Click("Boton_1");
+		Click("Boton_5");
+		Assert.Equal(Find("SalidaBala_0").transform.position, Find("Balas1(Clone)").transform.position);
 		Level(1);
 		Hit(Shoot("Q"), Vector3.right);
 		Step(15);

@@ -19,6 +19,8 @@ public class PortalTests {
 	[Fact]
 	public void ShotsOpenPortalsOnWallFaces () {
 		Level(1);
+		Hit(Shoot("Q"), Vector3.forward);
+		Assert.Empty(Ends());
 		Hit(Shoot("Q"), Vector3.right);
 		Portal(Ends()[0], 1, 10.75f, -0.75f, 0);
 		Assert.Equal(new[] { "0", "1" }, new[] { Text("MaxAzulC_1"), Control.TotalPortalBlue.ToString() });

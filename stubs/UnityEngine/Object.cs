@@ -86,6 +86,10 @@ namespace UnityEngine {
 			return EngineHost.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 
+		public T GetComponentInChildren<T> () where T : class {
+			return GetComponentsInChildren<T>().FirstOrDefault();
+		}
+
 		/// <summary>Host side: calls every method of that name on this object's behaviours.</summary>
 		public void SendMessage (string methodName, object value = null) {
 			if (!activeInHierarchy) return;
