@@ -5,12 +5,11 @@ using System.Linq;
 
 namespace UnityEngine {
 
-	/// <summary>No simulation: AddForce only changes the velocity.</summary>
+	/// <summary>No simulation: AddForce only changes the velocity, as for a mass of 1.</summary>
 	public class Rigidbody : Component {
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1;
 
-		public void AddForce (Vector3 force) { velocity += force / mass * EngineHost.FrameLength; }
+		public void AddForce (Vector3 force) { velocity += force * EngineHost.FrameLength; }
 	}
 
 	public class Collider : Component {
@@ -53,15 +52,14 @@ namespace UnityEngine {
 		}
 	}
 
-	/// <summary>Keeps the values the scripts set, by name.</summary>
+	/// <summary>Keeps the float parameters the scripts set, by name.</summary>
 	public class Animator : Behaviour {
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public void SetFloat (string name, float value) { floats[name] = value; }
 		public float GetFloat (string name) { float v; return floats.TryGetValue(name, out v) ? v : 0; }
-		public void SetBool (string name, bool value) { bools[name] = value; }
-		public bool GetBool (string name) { bool v; return bools.TryGetValue(name, out v) && v; }
+		/// <summary>Nothing reads the flags back, so none is kept.</summary>
+		public void SetBool (string name, bool value) { }
 	}
 
 	public class AudioClip : Object {

@@ -125,10 +125,8 @@ namespace UnityEngine {
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 	}
 
+	/// <summary>The scripts only make one.</summary>
 	public struct Plane {
-		public Vector3 normal;
-		public float distance;
-
-		public Plane (Vector3 inNormal, float d) { normal = inNormal; distance = d; }
+		public Plane (Vector3 inNormal, float d) { }
 	}
 }
