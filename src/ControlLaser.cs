@@ -19,7 +19,7 @@ public class ControlLaser : MonoBehaviour {
 
 		Count=0;
 		Lasers = new GameObject[20];
-		Hijos = this.gameObject.GetComponentsInChildren<Transform>() as Transform[];
+		Hijos = this.gameObject.GetComponentsInChildren<Transform>();
 		
 		foreach (Transform _hijo in Hijos) {
 

@@ -36,7 +36,7 @@ public class LaserMoves : MonoBehaviour {
 		
 		Count=0;
 		Lasers = new GameObject[20];
-		Hijos = this.gameObject.GetComponentsInChildren<Transform>() as Transform[];
+		Hijos = this.gameObject.GetComponentsInChildren<Transform>();
 		
 		foreach (Transform _hijo in Hijos) {
 			if(_hijo.name=="TheLaser" || _hijo.name=="TheLaserM")
