@@ -1,7 +1,4 @@
 using System;
-using System.Xml.Serialization;
-using System.Timers;
-using System.Security.Cryptography;
 using UnityEngine;
 
 public class LaserMoves : MonoBehaviour {

@@ -1,6 +1,3 @@
-using System.Xml.Serialization;
-using System.Timers;
-using System.Security.Cryptography;
 using UnityEngine;
 
 public class LvlClick : MonoBehaviour {
