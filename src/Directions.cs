@@ -28,23 +28,23 @@ public class Directions : MonoBehaviour {
 		
 	}
 
-	void BuscarPortalSimilar(int Portal)
+	void BuscarPortalSimilar(int ColorPortal)
 	{
-		if(Portal>=0)
+		if(ColorPortal>=0)
 		{
 		
-			GameObject[] GetPortortalObj;
-			GetPortortalObj=GameObject.FindGameObjectsWithTag("PortalObj");
+			GameObject[] GetPortalObj;
+			GetPortalObj=GameObject.FindGameObjectsWithTag("PortalObj");
 			Teleport PortalData;
 
 			int Finder=0;
 			int MyPos=0;
 
-			for (int i = 0; i < GetPortortalObj.Length ; i++) 
+			for (int i = 0; i < GetPortalObj.Length ; i++) 
 			{
-				PortalData = GetPortortalObj[i].GetComponent<Teleport>();
+				PortalData = GetPortalObj[i].GetComponent<Teleport>();
 
-				if(Portal==PortalData.ColorTeleport && GetPortortalObj.Length>1)
+				if(ColorPortal==PortalData.ColorTeleport && GetPortalObj.Length>1)
 				{
 				if(PortalData.MiPadre!=this.gameObject || PortalData.TipoTeleport!=LastCol)
 				{
@@ -56,13 +56,13 @@ public class Directions : MonoBehaviour {
 
 			if(Finder>=2)
 			{
-			PortalData = GetPortortalObj[MyPos].GetComponent<Teleport>();
+			PortalData = GetPortalObj[MyPos].GetComponent<Teleport>();
 
 			GameObject MyParentC = PortalData.gameObject.transform.parent.gameObject;
-			GameObject MyPpare = PortalData.MiPadre;
+			GameObject MyPadre = PortalData.MiPadre;
 
 			int Lados = PortalData.TipoTeleport;
-			MyPpare.GetComponent<Directions>().LadosFull[Lados]=0;
+			MyPadre.GetComponent<Directions>().LadosFull[Lados]=0;
 
 			Destroy(MyParentC.gameObject);
 			}
@@ -216,18 +216,18 @@ public class Directions : MonoBehaviour {
 				BuscarPortalSimilar(ColorNuevo);
 				DataGlobal.CreatePortal=0.1f;
 
-				int Ptoales;
+				int PortalesPorCrear;
 				if(DataGlobal.TipoPortal==0)
 				{
 				DataGlobal.TotalPortalBlue++;
-				Ptoales = DataGlobal.ToTalesPaCrearAzul;
+				PortalesPorCrear = DataGlobal.ToTalesPaCrearAzul;
 
-					if(Ptoales>0)
+					if(PortalesPorCrear>0)
 					{
-					Ptoales--;
-					DataGlobal.ToTalesPaCrearAzul=Ptoales;
-					DataGlobal.DataMaxAzulC.Text=""+Ptoales;
-						if(Ptoales<=0)
+					PortalesPorCrear--;
+					DataGlobal.ToTalesPaCrearAzul=PortalesPorCrear;
+					DataGlobal.DataMaxAzulC.Text=""+PortalesPorCrear;
+						if(PortalesPorCrear<=0)
 						{
 							DataGlobal.DataTexturePortalAzul.Color = Color.black;
 						}
@@ -238,14 +238,14 @@ public class Directions : MonoBehaviour {
 				if(DataGlobal.TipoPortal==1)
 				{
 				DataGlobal.TotalPortalRed++;
-				Ptoales = DataGlobal.ToTalesPaCrearRojo;
+				PortalesPorCrear = DataGlobal.ToTalesPaCrearRojo;
 
-					if(Ptoales>0)
+					if(PortalesPorCrear>0)
 					{
-						Ptoales--;
-						DataGlobal.ToTalesPaCrearRojo=Ptoales;
-						DataGlobal.DataMaxRojoC.Text=""+Ptoales;
-						if(Ptoales<=0)
+						PortalesPorCrear--;
+						DataGlobal.ToTalesPaCrearRojo=PortalesPorCrear;
+						DataGlobal.DataMaxRojoC.Text=""+PortalesPorCrear;
+						if(PortalesPorCrear<=0)
 						{
 							DataGlobal.DataTexturePortalRojo.Color = Color.black;
 						}
