@@ -260,22 +260,22 @@ public class MiPlayer : MonoBehaviour {
 		
 		void ShootWeapon(int TipoBala)
 		{
-			// Portal shots need a nonzero count from ToTalesPaCrearAzul or ToTalesPaCrearRojo, and
-			// speed only holds that count. TipoBala 3 always fires.
+			// Portal shots need a nonzero count from ToTalesPaCrearAzul or ToTalesPaCrearRojo.
+			// TipoBala 3 always fires.
 			bool ShootIt = true;
-			int speed = 0;
+			int PortalesPorCrear = 0;
 			if(TipoBala == 1)
 			{
-				speed = DataGlobal.ToTalesPaCrearRojo;
-				if(speed==0)
+				PortalesPorCrear = DataGlobal.ToTalesPaCrearRojo;
+				if(PortalesPorCrear==0)
 				{
 					ShootIt = false;
 				}
 			}
 			else if (TipoBala==0)
 			{
-				speed = DataGlobal.ToTalesPaCrearAzul;
-				if( speed == 0)
+				PortalesPorCrear = DataGlobal.ToTalesPaCrearAzul;
+				if( PortalesPorCrear == 0)
 				{
 					ShootIt = false;
 				}
