@@ -27,7 +27,7 @@ public class ControlGlobal : MonoBehaviour
 	public GameObject[] PointStack;
 	public dfLabel[] DataPoint;
 
-	public GameObject MianPlayer;
+	public GameObject MainPlayer;
 	public MiPlayer DataPlayer;
 
 	public GameObject SalidaPortal;
@@ -116,8 +116,8 @@ public class ControlGlobal : MonoBehaviour
 		SalidaPortal = GameObject.Find("ActivePortal");
 		SalidaPortal.gameObject.active = false;
 
-		MianPlayer = GameObject.Find("Player");
-		DataPlayer = MianPlayer.GetComponent<MiPlayer>();
+		MainPlayer = GameObject.Find("Player");
+		DataPlayer = MainPlayer.GetComponent<MiPlayer>();
 
 		GUIEND = GameObject.Find("PanelEnd");
 		DataEND = GUIEND.GetComponent<dfPanel>();
